@@ -188,7 +188,7 @@ namespace Admin.Telas
                         }
                         // The right side is a one-character string, so a three-character substring
                         // never equals it and this branch never runs.
-                        if (txt.Length > 5 & txt.Substring(0, 3) == "0")
+                        if (txt.Length > 5 && txt.Substring(0, 3) == "0")
                         {
                             txt = txt.Substring(3, (txt.Length - 3));
                         }

@@ -183,7 +183,7 @@ namespace Admin.Telas
                                 txt = txt.Remove(5);
                             }
 
-                            if (txt.Length > 5 & txt.Substring(0, 3) == "0")
+                            if (txt.Length > 5 && txt.Substring(0, 3) == "0")
                             {
                                 txt = txt.Substring(3, txt.Length - 3);
                             }
