@@ -179,16 +179,14 @@ namespace Admin.Telas
                         }
 
 
-                        if (num > 10)
+                        if (txt.Length > 5)
                         {
-                            // Remove(5) throws when txt has five or fewer digits; the catch below
-                            // swallows it and the text keeps its last value.
+                            // More than five digits are cut to five, so a sixth digit is refused.
                             txt = txt.Remove(5);
 
                         }
-                        // The right side is a one-character string, so a three-character substring
-                        // never equals it and this branch never runs.
-                        if (txt.Length > 5 && txt.Substring(0, 3) == "0")
+                        // Drops three leading zeros.
+                        if (txt.Length > 5 && txt.Substring(0, 3) == "000")
                         {
                             txt = txt.Substring(3, (txt.Length - 3));
                         }

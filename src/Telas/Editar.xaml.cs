@@ -175,15 +175,14 @@ namespace Admin.Telas
                                 entry.Text = "";
                             }
 
-                            if(numero > 10)
+                            if(txt.Length > 5)
                             {
-                                // Once the parsed number exceeds 10, Remove(5) throws on fewer
-                                // than six digits, and the inner catch then leaves the text
-                                // unchanged.
+                                // More than five digits are cut to five, so a sixth digit is
+                                // refused.
                                 txt = txt.Remove(5);
                             }
 
-                            if (txt.Length > 5 && txt.Substring(0, 3) == "0")
+                            if (txt.Length > 5 && txt.Substring(0, 3) == "000")
                             {
                                 txt = txt.Substring(3, txt.Length - 3);
                             }

@@ -73,6 +73,9 @@ namespace Admin.Tests
 
         T Campo<T>(string nome) where T : Element => Tela.Atual.FindByName<T>(nome);
 
+        // The backspace key: the field loses its last character.
+        void Apagar(string nome) => Campo<Entry>(nome).Text = Campo<Entry>(nome).Text.Remove(Campo<Entry>(nome).Text.Length - 1);
+
         [Fact]
         public void Menu_abre_cada_pagina_e_Comissao_mostra_o_anuncio()
         {
@@ -97,13 +100,15 @@ namespace Admin.Tests
             Fazer("tap Cadastrar", "type TxtNome Ana", "type TxtValor 1234", "pick MyPick02 Segunda", "pick MyPick03 09:00",
                 "pick MyPick Barba", "type TxtObs Cabelo curto");
             Assert.Equal("12.34", Campo<Entry>("TxtValor").Text);
+            Apagar("TxtValor");
+            Assert.Equal("1.23", Campo<Entry>("TxtValor").Text);
             Fazer("tap Salvar");
 
             Assert.Contains("ALERT ATENÇÃO!: Agendamento para cliente: \nANA\nServiço escolhido: Barba\n", saida.ToString());
             Assert.Null(Campo<Entry>("TxtNome").Text);
             Assert.Null(Campo<Picker>("MyPick").SelectedItem);
             var salvo = Assert.Single(Registros());
-            Assert.Equal(("Ana", "12.34", "Segunda", "09:00", "Barba", "  Admin ", "Cabelo curto"),
+            Assert.Equal(("Ana", "1.23", "Segunda", "09:00", "Barba", "  Admin ", "Cabelo curto"),
                 (salvo.NomeCliente, salvo.ValorCliente, salvo.DataCliente, salvo.HoraCliente, salvo.ServicoCliente, salvo.Funcionario, salvo.Observacao));
             var data = DateTime.ParseExact(salvo.DataCadastro, "dd/MM/yyyy HH:mm", null);
             Assert.True((DateTime.Now - data).TotalMinutes < 2);
@@ -180,9 +185,11 @@ namespace Admin.Tests
             Assert.Contains("ALERT ATENÇÃO: Parece que há algo vazio, Verifique!", saida.ToString());
             Assert.Equal("Ana", Registros()[0].NomeCliente);
 
-            Fazer("type TxtNome Bia", "type TxtValor 5000", "pick MyPick Escova", "tap Salvar");
+            Fazer("type TxtNome Bia", "type TxtValor 5000");
+            Apagar("TxtValor");
+            Fazer("pick MyPick Escova", "tap Salvar");
             var salvo = Assert.Single(Registros());
-            Assert.Equal((id, "Bia", "50.00", "Escova"), (salvo.Id, salvo.NomeCliente, salvo.ValorCliente, salvo.ServicoCliente));
+            Assert.Equal((id, "Bia", "5.00", "Escova"), (salvo.Id, salvo.NomeCliente, salvo.ValorCliente, salvo.ServicoCliente));
             Assert.IsType<MainPage>(Tela.Atual);
             Assert.Contains("ALERT ATENÇÃO: Agendamento feito para cliente - Bia - Foi editado com sucesso! [Ok]", saida.ToString());
         }
