@@ -123,11 +123,7 @@ namespace Admin.Telas
                 TxtObs.FontAttributes = FontAttributes.Italic;
                 Tempo();
             }
-
-            // This check runs after the empty-string branch has already replaced the text, so an
-            // empty note arrives here non-null and falls into the else, which makes both labels
-            // visible again.
-            if (TxtObs.Text == null)
+            else if (TxtObs.Text == null)
             {
                 Txt01.IsVisible = false;
                 TxtObs.IsVisible = false;

@@ -166,7 +166,7 @@ namespace Admin.Tests
             var tela = Tela.Mostrar();
             Assert.Contains("image: worker.png\nCliente:\nANA\n", tela);
             Assert.Contains("Valor:\nR$: 12.34\n", tela);
-            Assert.Contains("OBSERVAÇÃO\nSalvo sem descrição!\n", tela);
+            Assert.DoesNotContain("OBSERVAÇÃO", tela);
 
             Fazer("tap Copiar", "tap Compartilhar");
             var resumo = "Nome: ANA\nData: Terça\nHora: 10:00\nServiço: Escova\nValor: R$: 12.34\nFuncionário: Rita\nObservação: Salvo sem descrição!";
