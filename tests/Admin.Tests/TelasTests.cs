@@ -74,7 +74,11 @@ namespace Admin.Tests
         T Campo<T>(string nome) where T : Element => Tela.Atual.FindByName<T>(nome);
 
         // The backspace key: the field loses its last character.
-        void Apagar(string nome) => Campo<Entry>(nome).Text = Campo<Entry>(nome).Text.Remove(Campo<Entry>(nome).Text.Length - 1);
+        void Apagar(string nome)
+        {
+            var campo = Campo<Entry>(nome);
+            campo.Text = campo.Text.Remove(campo.Text.Length - 1);
+        }
 
         [Fact]
         public void Menu_abre_cada_pagina_e_Comissao_mostra_o_anuncio()
