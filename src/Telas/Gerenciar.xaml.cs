@@ -1,4 +1,3 @@
-#pragma warning disable CS0105
 using Admin.Dados;
 using Plugin.MtAdmob;
 using System;
@@ -6,11 +5,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-#pragma warning restore CS0105
 
-namespace Admin.Telas {
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class Gerenciar : global::Xamarin.Forms.ContentPage {
+namespace Admin.Telas
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Gerenciar : ContentPage
+    {
 
         private List<Conteudo> Lista
         {
@@ -18,9 +18,9 @@ namespace Admin.Telas {
             set;
         }
 
-        public Gerenciar ()
+        public Gerenciar()
         {
-            this.InitializeComponent ();
+            InitializeComponent();
             Consultarlista();
         }
 
