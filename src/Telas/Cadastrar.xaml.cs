@@ -71,7 +71,7 @@ namespace Admin.Telas
                         ServicoCliente = MyPick.SelectedItem.ToString(),
                         ValorCliente = TxtValor.Text,
                         DataCliente = MyPick02.SelectedItem.ToString(),
-                        DataCadastro = data.ToString(),
+                        DataCadastro = data,
                         Funcionario = TxtFuncionario.Text,
                         Observacao = TxtObs.Text
 
@@ -139,8 +139,7 @@ namespace Admin.Telas
                     if (newText != oldText)
                     {
 
-                        var Fazer = newText;
-                        Fazer = Regex.Replace(e.NewTextValue, "[^0-9]", string.Empty);
+                        var Fazer = Regex.Replace(e.NewTextValue, "[^0-9]", string.Empty);
 
                         if (Fazer.Length > 6)
                         {
@@ -148,8 +147,6 @@ namespace Admin.Telas
                             // third, e.g. "1234567" becomes "123,45".
                             Fazer = Fazer.Remove(5);
                         }
-
-                        double valor = Convert.ToDouble(TxtValor.Text);
 
                         if (Fazer.Length > 3)//COLOCAR A VIRGULA
                         {

@@ -46,7 +46,7 @@ namespace Admin.Telas
         {
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
-                MyWeb.Source = ("https://salao.me/blog/gestao-do-salao-de-beleza/");
+                MyWeb.Source = "https://salao.me/blog/gestao-do-salao-de-beleza/";
                 MyWeb.IsVisible = true;
                 Voltar.IsEnabled = false;
                 Recarregar.IsEnabled = true;
@@ -68,13 +68,13 @@ namespace Admin.Telas
         /// </summary>
         private void MyWeb_Navigated(object sender, WebNavigatedEventArgs e)
         {
-            Title = ("Dicas");
+            Title = "Dicas";
             Txt.IsVisible = false;
             BTatualizar.IsVisible = false;
         }
         private void MyWeb_Navigating(object sender, WebNavigatingEventArgs e)
         {
-            Title = ("Carregando...");
+            Title = "Carregando...";
             Txt.IsVisible = false;
             BTatualizar.IsVisible = false;
         }
@@ -84,7 +84,7 @@ namespace Admin.Telas
             {
                 if (Connectivity.NetworkAccess == NetworkAccess.Internet)
                 {
-                    MyWeb.Source = ("https://www.youtube.com/watch?v=QGKBcF8NUXA");
+                    MyWeb.Source = "https://www.youtube.com/watch?v=QGKBcF8NUXA";
                     ConexaoOn();
                     Voltar.IsEnabled = true;
                     Youtube.IsEnabled = false;

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Xamarin.Forms.Xaml.XamlCompilationOptions;
 using Admin.Dados;
 
 namespace Admin.Telas
 {
-    [XamlCompilation(Compile)]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Editar : ContentPage
     {
         decimal valor;
@@ -52,7 +51,7 @@ namespace Admin.Telas
         {
             // Saving always replaces the registration date with the current time, so the original
             // registration date is not kept.
-            string DataCadastro = $"{DateTime.Now.ToString("dd/MM/yyyy HH:mm")}";
+            string DataCadastro = DateTime.Now.ToString("dd/MM/yyyy HH:mm");
 
             try
             {
@@ -75,7 +74,7 @@ namespace Admin.Telas
                     conteudo.DataCliente = MyPick02.SelectedItem.ToString();
                     conteudo.ValorCliente = TxtValor.Text;
                     conteudo.HoraCliente = MyPick03.SelectedItem.ToString();
-                    conteudo.DataCadastro = DataCadastro.ToString();
+                    conteudo.DataCadastro = DataCadastro;
                     conteudo.Funcionario = TxtFuncionario.Text;
                     conteudo.Observacao = TxtObs.Text;
 
@@ -148,8 +147,6 @@ namespace Admin.Telas
                                 // six digits is cut to five.
                                 string_limpa = string_limpa.Remove(5);
                             }
-
-                            var valor = Convert.ToDouble(TxtValor.Text);
 
                             if (string_limpa.Length > 3)
                             {

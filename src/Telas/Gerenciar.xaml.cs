@@ -119,11 +119,11 @@ namespace Admin.Telas
                 }
                 string soma = String.Format("\n{0:C}", total);
 
-                bool op = await DisplayAlert("ATENÇÃO", "Valores de serviços: " + soma + "\n\nTotal de clientes: \n" + Lista.Count.ToString() + "\n\n" + DataAtual.ToString() + "\n\nDESEJA COPIAR INFORMAÇÕES?", "SIM", "NÃO");
+                bool op = await DisplayAlert("ATENÇÃO", "Valores de serviços: " + soma + "\n\nTotal de clientes: \n" + Lista.Count.ToString() + "\n\n" + DataAtual + "\n\nDESEJA COPIAR INFORMAÇÕES?", "SIM", "NÃO");
 
                 if (op == true)
                 {
-                    await Xamarin.Essentials.Clipboard.SetTextAsync("Valores de serviços: " + soma + "\n\nTotal de clientes: \n" + Lista.Count.ToString() + "\n\n" + DataAtual.ToString());
+                    await Xamarin.Essentials.Clipboard.SetTextAsync("Valores de serviços: " + soma + "\n\nTotal de clientes: \n" + Lista.Count.ToString() + "\n\n" + DataAtual);
                     await DisplayAlert("ATENÇÃO", "Informações copiadas com sucesso!", "OK");
                 }
                                                                              
