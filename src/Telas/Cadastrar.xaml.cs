@@ -139,24 +139,24 @@ namespace Admin.Telas
                     if (newText != oldText)
                     {
 
-                        var Fazer = Regex.Replace(e.NewTextValue, "[^0-9]", string.Empty);
+                        var string_limpa = Regex.Replace(e.NewTextValue, "[^0-9]", string.Empty);
 
-                        if (Fazer.Length > 6)
+                        if (string_limpa.Length > 6)
                         {
                             // Six or more digits are cut to five, then the comma goes after the
                             // third, e.g. "1234567" becomes "123,45".
-                            Fazer = Fazer.Remove(5);
+                            string_limpa = string_limpa.Remove(5);
                         }
 
-                        if (Fazer.Length > 3)//COLOCAR A VIRGULA
+                        if (string_limpa.Length > 3)//COLOCAR A VIRGULA
                         {
-                            Fazer = Fazer.Insert(3, ",");
+                            string_limpa = string_limpa.Insert(3, ",");
 
                         }
 
-                        if (entry.Text != Fazer)
+                        if (entry.Text != string_limpa)
                         {
-                            entry.Text = Fazer;
+                            entry.Text = string_limpa;
 
                         }
 

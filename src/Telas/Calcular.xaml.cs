@@ -18,7 +18,7 @@ namespace Admin.Telas
             InitializeComponent();
             InicarTxt();
         }
-        private double Valor, Porcentagem, M;
+        private double Valor, Porcentagem, Comissao;
         void InicarTxt()
         {
             this.Txt0.Text = "Seus calculos de comissão !" +
@@ -48,16 +48,16 @@ namespace Admin.Telas
                 Porcentagem = Convert.ToDouble(Txt2.Text);
                 // Commission is the value's percentage share, e.g. 250 and 10 give 250 / 100 * 10
                 // = 25.
-                M = Valor / 100 * Porcentagem;
-                TxtResultado.Text = "Resultado R$: " + M.ToString();
+                Comissao = Valor / 100 * Porcentagem;
+                TxtResultado.Text = "Resultado R$: " + Comissao.ToString();
                 TxtResultado.TextColor = Color.Blue;
                 // The clear button stays hidden until the first successful calculation.
                 Limpar.IsVisible = true;
 
-                Txt0.Text = "Último calculo\n" + Txt1.Text + "  -  " + Txt2.Text + "%\nResultado: " + "R$" + M.ToString();
+                Txt0.Text = "Último calculo\n" + Txt1.Text + "  -  " + Txt2.Text + "%\nResultado: " + "R$" + Comissao.ToString();
                 // The assignment inside the call rewrites Txt0 with the same summary before
                 // copying it.
-                await Xamarin.Essentials.Clipboard.SetTextAsync(Txt0.Text = "Último calculo\n" + Txt1.Text + "  -  " + Txt2.Text + "%\nResultado: " + "R$" + M.ToString());
+                await Xamarin.Essentials.Clipboard.SetTextAsync(Txt0.Text = "Último calculo\n" + Txt1.Text + "  -  " + Txt2.Text + "%\nResultado: " + "R$" + Comissao.ToString());
 
                 string s = "Calculo disponível na área de transferência !";
 

@@ -78,8 +78,8 @@ namespace Admin.Telas
                     conteudo.Funcionario = TxtFuncionario.Text;
                     conteudo.Observacao = TxtObs.Text;
 
-                    Database bh = new Database();
-                    bh.Update(conteudo);
+                    Database db = new Database();
+                    db.Update(conteudo);
 
                     // The main page is replaced before the alert, so the confirmation is raised
                     // from a page that is no longer shown.

@@ -104,10 +104,10 @@ namespace Admin.Telas
 
         private void DinheiroCaixa_Clicked(object sender, EventArgs e)
         {            
-            Metodo();
+            MostrarPrevisto();
         }
 
-        private async void Metodo()
+        private async void MostrarPrevisto()
         {
             try
             {
