@@ -143,7 +143,7 @@ namespace Admin.Telas
 
                         if (string_limpa.Length > 6)
                         {
-                            // Six or more digits are cut to five, then the comma goes after the
+                            // More than six digits are cut to five, then the comma goes after the
                             // third, e.g. "1234567" becomes "123,45".
                             string_limpa = string_limpa.Remove(5);
                         }
